@@ -1,0 +1,81 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace dalsalia.Tests
+{
+    // Runs the built bot the way the game server does: input.txt in a new folder, then
+    // `dotnet dalsalia.dll` with that folder as working directory.
+    public class BotTests
+    {
+        // A new folder with input.txt: player at (x, y) with score 0, a 27x27 board of 0 with a
+        // border of -1, and cells given as triples x, y, value.
+        static string Board(int x, int y, int cycle, string message, params int[] cells)
+        {
+            int[,] board = new int[27, 27];
+            for (int i = 0; i < 27; i++)
+            {
+                board[0, i] = board[26, i] = board[i, 0] = board[i, 26] = -1;
+            }
+            for (int c = 0; c < cells.Length; c += 3)
+            {
+                board[cells[c + 1], cells[c]] = cells[c + 2];
+            }
+            string text = x + " " + y + " 0\n25 25 0\n" + cycle + "\n" + message + "\n";
+            for (int i = 0; i < 27; i++)
+            {
+                for (int j = 0; j < 27; j++)
+                {
+                    text += board[i, j] + (j == 26 ? "\n" : " ");
+                }
+            }
+            string folder = Directory.CreateTempSubdirectory("dalsalia").FullName;
+            File.WriteAllText(Path.Combine(folder, "input.txt"), text);
+            return folder;
+        }
+
+        static string Run(string folder)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "dalsalia.dll"))
+            {
+                WorkingDirectory = folder,
+                RedirectStandardOutput = true
+            };
+            using Process bot = Process.Start(start);
+            string output = bot.StandardOutput.ReadToEnd();
+            bot.WaitForExit();
+            return output;
+        }
+
+        [Fact]
+        public void NeighbouringFiveIsTaken()
+        {
+            string folder = Board(13, 13, 0, "null", 14, 13, 5);
+            Assert.Equal("right\n0 null", Run(folder));
+        }
+
+        [Fact]
+        public void BoardIsSearchedForNearestFive()
+        {
+            string folder = Board(13, 13, 5, "0 null", 13, 5, 5, 3, 20, 1);
+            Assert.Equal("up\n3 null", Run(folder));
+        }
+
+        [Fact]
+        public void WallIsSidesteppedWithPlan()
+        {
+            string folder = Board(7, 3, 5, "0 null", 8, 2, -1, 8, 3, -1, 8, 4, -1, 8, 5, -1, 12, 3, 5);
+            Assert.Equal("up\n3 3 0", Run(folder));
+        }
+
+        [Fact]
+        public void ShortStateFileGoesToErrorTxt()
+        {
+            string folder = Directory.CreateTempSubdirectory("dalsalia").FullName;
+            File.WriteAllText(Path.Combine(folder, "input.txt"), "13 13 0\n25 25 0\n0\nnull\n");
+            Assert.Equal("", Run(folder));
+            Assert.Equal(new IndexOutOfRangeException().Message, File.ReadAllText(Path.Combine(folder, "Error.txt")));
+        }
+    }
+}
