@@ -1078,6 +1078,7 @@ namespace dalsalia
             {
                 inputs();
                 play();
+                changes();
             }
             catch (Exception e)
             {

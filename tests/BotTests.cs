@@ -49,10 +49,15 @@ namespace dalsalia.Tests
         }
 
         [Fact]
-        public void NeighbouringFiveIsTaken()
+        public void NeighbouringFiveIsTakenAndStateWrittenBack()
         {
             string folder = Board(13, 13, 0, "null", 14, 13, 5);
             Assert.Equal("right\n0 null", Run(folder));
+            string[] state = File.ReadAllLines(Path.Combine(folder, "input.txt"));
+            Assert.Equal("14 13 5", state[0]);
+            Assert.Equal("1", state[2]);
+            Assert.Equal("0 null", state[3]);
+            Assert.Equal("0", state[4 + 13].Split()[14]);
         }
 
         [Fact]
@@ -63,10 +68,12 @@ namespace dalsalia.Tests
         }
 
         [Fact]
-        public void WallIsSidesteppedWithPlan()
+        public void WallIsSidesteppedAndPlanFollowed()
         {
             string folder = Board(7, 3, 5, "0 null", 8, 2, -1, 8, 3, -1, 8, 4, -1, 8, 5, -1, 12, 3, 5);
             Assert.Equal("up\n3 3 0", Run(folder));
+            Assert.Equal("up\n3 0", Run(folder));
+            Assert.Equal("right\n0 null", Run(folder));
         }
 
         [Fact]
