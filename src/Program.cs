@@ -92,12 +92,12 @@ namespace dalsalia
             {
                 if (p[bestY, bestX - 1] < p[bestY + 1, bestX])
                 {
-                    if (p[bestY, bestX - 1] == -2 && p[bestY - 1, bestX] == -1) move = 3;
+                    if (p[bestY, bestX - 1] == -2 && p[bestY + 1, bestX] == -1) move = 3;
                     else move = 0;
                 }
                 else
                 {
-                    if (p[bestY, bestX - 1] == -1 && p[bestY - 1, bestX] == -2) move = 0;
+                    if (p[bestY, bestX - 1] == -1 && p[bestY + 1, bestX] == -2) move = 0;
                     else move = 3;
                 }
             }
@@ -105,7 +105,7 @@ namespace dalsalia
             {
                 if (p[bestY, bestX + 1] < p[bestY - 1, bestX])
                 {
-                    if (p[bestY, bestX + 1] == -2 && p[bestY - 1, bestX] == -2) move = 2;
+                    if (p[bestY, bestX + 1] == -2 && p[bestY - 1, bestX] == -1) move = 2;
                     else move = 1;
                 }
                 else
@@ -118,13 +118,13 @@ namespace dalsalia
             {
                 if (p[bestY, bestX + 1] < p[bestY + 1, bestX])
                 {
-                    if (p[bestY, bestX + 1] == -2 && p[bestY - 1, bestX] == -1) move = 3;
+                    if (p[bestY, bestX + 1] == -2 && p[bestY + 1, bestX] == -1) move = 3;
                     else
                         move = 1;
                 }
                 else
                 {
-                    if (p[bestY, bestX + 1] == -1 && p[bestY - 1, bestX] == -2) move = 1;
+                    if (p[bestY, bestX + 1] == -1 && p[bestY + 1, bestX] == -2) move = 1;
                     else move = 3;
                 }
             }
@@ -416,9 +416,6 @@ namespace dalsalia
                 int l;
                 if (playerY + n < 26) l = playerY + n;
                 else l = 25;
-                // These two left-column loops record fX/fY at index k but never increment k. Each
-                // hit overwrites the same slot, and the slot is not counted in the selection loop
-                // at out1.
                 for (int i = l; i >= playerY; i--)
                 {
                     if (p[i, playerX - n] == bestscore)
@@ -426,6 +423,7 @@ namespace dalsalia
                         fX[k] = playerX - n;
                         fY[k] = i;
                         temp++;
+                        k++;
                     }
                 }
                 if (playerY - n > 0) l = playerY - n;
@@ -437,6 +435,7 @@ namespace dalsalia
                         fX[k] = playerX - n;
                         fY[k] = i;
                         temp++;
+                        k++;
                     }
                 }
             }

@@ -76,6 +76,28 @@ namespace dalsalia.Tests
             Assert.Equal("right\n0 null", Run(folder));
         }
 
+        // Hits in a ring's left column count at out1 like every other hit.
+        [Theory]
+        [InlineData(new[] { 15, 15, 5, 11, 12, 5 })]
+        [InlineData(new[] { 11, 11, 5, 15, 15, 5, 11, 14, 5 })]
+        public void SearchSeesLeftColumnHits(int[] cells)
+        {
+            string folder = Board(13, 13, 5, "0 null", cells);
+            Assert.Equal("left\n1 null", Run(folder));
+        }
+
+        // For a diagonal neighbour, -2 and -1 on the two cells beside it on the player's side flip
+        // the axis toward the -2.
+        [Theory]
+        [InlineData(new[] { 14, 12, 5, 13, 12, -2, 14, 13, -1 }, "up\n3 null")]
+        [InlineData(new[] { 12, 12, 5, 13, 12, -2, 12, 13, -1 }, "up\n3 null")]
+        [InlineData(new[] { 12, 14, 5, 13, 14, -2, 12, 13, -1 }, "down\n2 null")]
+        public void DiagonalNeighbourCrossesMinusTwo(int[] cells, string expected)
+        {
+            string folder = Board(13, 13, 0, "null", cells);
+            Assert.Equal(expected, Run(folder));
+        }
+
         [Fact]
         public void ShortStateFileGoesToErrorTxt()
         {
