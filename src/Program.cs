@@ -449,11 +449,10 @@ namespace dalsalia
                 n = 0;
             }
             // A target of 0 means nothing worth reaching was found, so a random move is chosen.
-            // fX/fY from earlier calls stay in place and are still walked at out1 with k = 0.
             if (bestscore == 0)
             {
                 move = random.Next(0, 4);
-                goto out1;
+                return;
             }
             // The search stops at the first ring that holds any hit. This gives the fewest rings,
             // not the shortest exact path.
