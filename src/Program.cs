@@ -37,7 +37,7 @@ namespace dalsalia
             // The file must hold at least 31 lines: player, enemy, cycle, message, then 27 board
             // rows. Fewer lines throw, and Main writes the message to Error.txt instead of
             // printing a move.
-            string[] lines = System.IO.File.ReadAllLines("input.txt");
+            string[] lines = File.ReadAllLines("input.txt");
             string[] player = lines[0].Split();
             playerX = int.Parse(player[0]);
             playerY = int.Parse(player[1]);
@@ -852,7 +852,6 @@ namespace dalsalia
             bool pushe = false;
             int x = playerX;
             int y = playerY + 1;
-            int num = 0;
             int[] leftright = new int[3];
             int[] upwon = new int[3];
             leftright[0] = playerX - 1;
@@ -945,19 +944,19 @@ namespace dalsalia
             {
                 case 0:
                     
-                    System.Console.Write("right\n0 " + nextMsg);
+                    Console.Write("right\n0 " + nextMsg);
                     break;
                 case 1:
                     
-                    System.Console.Write("left\n1 " + nextMsg);
+                    Console.Write("left\n1 " + nextMsg);
                     break;
                 case 2:
                     
-                    System.Console.Write("down\n2 " + nextMsg);
+                    Console.Write("down\n2 " + nextMsg);
                     break;
                 case 3:
                     
-                    System.Console.Write("up\n3 " + nextMsg);
+                    Console.Write("up\n3 " + nextMsg);
                     break;
             }
 
