@@ -849,17 +849,17 @@ namespace dalsalia
         /// </summary>
         static void play()
         {
-            bool pushe = false;
+            bool skipSearch = false;
             int x = playerX;
             int y = playerY + 1;
             int[] leftright = new int[3];
-            int[] upwon = new int[3];
+            int[] updown = new int[3];
             leftright[0] = playerX - 1;
             leftright[1] = playerX;
             leftright[2] = playerX + 1;
-            upwon[0] = playerY - 1;
-            upwon[1] = playerY;
-            upwon[2] = playerY + 1;
+            updown[0] = playerY - 1;
+            updown[1] = playerY;
+            updown[2] = playerY + 1;
             for (int i = 0; i < 3; i++)
             {
                 for (int k = 0; k < 3; k++)
@@ -867,10 +867,10 @@ namespace dalsalia
                     // Ties with >= go to later cells in scan order, so the corner at (playerX + 1,
                     // playerY + 1) wins among equal values. The block includes the player's own
                     // cell, and the player must sit at least one cell in from every edge.
-                    if ((i == 0 && k == 0) || p[upwon[k], leftright[i]] >= p[y, x])
+                    if ((i == 0 && k == 0) || p[updown[k], leftright[i]] >= p[y, x])
                     {
                         x = leftright[i];
-                        y = upwon[k];
+                        y = updown[k];
                     }
                 }
             }
@@ -883,15 +883,15 @@ namespace dalsalia
                 || msg == "3 null"
                 || cycle < 2)
             {
-                if (p[y, x] == 5 || p[y, x] == 2) pushe = true;
-                else pushe = false;
+                if (p[y, x] == 5 || p[y, x] == 2) skipSearch = true;
+                else skipSearch = false;
 
             }
             else
             {
-                pushe = true;
+                skipSearch = true;
             }
-            if (!pushe)
+            if (!skipSearch)
             {
                 goal(5);
                 
@@ -908,12 +908,12 @@ namespace dalsalia
                     // This drops the first token, which is last turn's move, from msg. The next
                     // token becomes this move and the rest becomes the new plan. Example: "2 2 0"
                     // becomes "2 0", so move = 2 and nextMsg = "0".
-                    string[] mines = msg.Split();
+                    string[] steps = msg.Split();
                     msg = "";
-                    for (int i = 1; i < mines.Length; i++)
+                    for (int i = 1; i < steps.Length; i++)
                     {
-                        if (i == mines.Length - 1) msg += mines[i];
-                        else msg += mines[i] + " ";
+                        if (i == steps.Length - 1) msg += steps[i];
+                        else msg += steps[i] + " ";
                     }
                     // A single remaining token means the plan is finished. This assumes
                     // one-character move codes.
@@ -924,13 +924,13 @@ namespace dalsalia
                     }
                     else
                     {
-                        string[] minesL = msg.Split();
-                        move = int.Parse(minesL[0]);
+                        string[] remainingSteps = msg.Split();
+                        move = int.Parse(remainingSteps[0]);
                         nextMsg = "";
-                        for (int i = 1; i < minesL.Length; i++)
+                        for (int i = 1; i < remainingSteps.Length; i++)
                         {
-                            if (i + 1 != minesL.Length) nextMsg += minesL[i] + " ";
-                            else nextMsg += minesL[i];
+                            if (i + 1 != remainingSteps.Length) nextMsg += remainingSteps[i] + " ";
+                            else nextMsg += remainingSteps[i];
                         }
                     }
                 }
