@@ -241,10 +241,10 @@ namespace dalsalia
         {
             int k = 0;
             int n = 1;
-        // Each pass of goto1 checks ring n: the row below, the row above, the column to the right,
-        // then the column to the left. temp counts the off-axis hits found in this ring.
-        goto1:
-            int temp = 0;
+        // Each pass of nextRing checks ring n: the row below, the row above, the column to the
+        // right, then the column to the left. ringHits counts the off-axis hits found in this ring.
+        nextRing:
+            int ringHits = 0;
             // The bound 26 is exclusive, so the last row and column are never scanned.
             // Out-of-range column offsets are clamped to 25 or 1 rather than 26 or 0.
             if (playerY + n < 26)
@@ -254,7 +254,7 @@ namespace dalsalia
                     fX[k] = playerX;
                     fY[k] = playerY + n;
                     k++;
-                    goto out1;
+                    goto pickTarget;
                 }
                 int h;
                 if (playerX + n > 26) h = 25;
@@ -263,7 +263,7 @@ namespace dalsalia
                 {
                     fX[k] = h;
                     fY[k] = playerY + n;
-                    temp++;
+                    ringHits++;
                     k++;
                 }
                 else
@@ -277,7 +277,7 @@ namespace dalsalia
                         {
                             fX[k] = i;
                             fY[k] = playerY + n;
-                            temp++;
+                            ringHits++;
                             k++;
                         }
                     }
@@ -288,7 +288,7 @@ namespace dalsalia
                 {
                     fX[k] = h;
                     fY[k] = playerY + n;
-                    temp++;
+                    ringHits++;
                     k++;
                 }
                 else
@@ -302,7 +302,7 @@ namespace dalsalia
                         {
                             fX[k] = i;
                             fY[k] = playerY + n;
-                            temp++;
+                            ringHits++;
                             k++;
                         }
                     }
@@ -315,7 +315,7 @@ namespace dalsalia
                     fX[k] = playerX;
                     fY[k] = playerY - n;
                     k++;
-                    goto out1;
+                    goto pickTarget;
                 }
                 int h;
                 if (playerX + n > 26) h = 25;
@@ -324,7 +324,7 @@ namespace dalsalia
                 {
                     fX[k] = h;
                     fY[k] = playerY - n;
-                    temp++;
+                    ringHits++;
                     k++;
                 }
                 else
@@ -338,7 +338,7 @@ namespace dalsalia
                         {
                             fX[k] = i;
                             fY[k] = playerY - n;
-                            temp++;
+                            ringHits++;
                             k++;
                         }
                     }
@@ -349,7 +349,7 @@ namespace dalsalia
                 {
                     fX[k] = h;
                     fY[k] = playerY - n;
-                    temp++;
+                    ringHits++;
                     k++;
                 }
                 else
@@ -363,7 +363,7 @@ namespace dalsalia
                         {
                             fX[k] = i;
                             fY[k] = playerY - n;
-                            temp++;
+                            ringHits++;
                             k++;
                         }
                     }
@@ -376,7 +376,7 @@ namespace dalsalia
                     fX[k] = playerX + n;
                     fY[k] = playerY;
                     k++;
-                    goto out1;
+                    goto pickTarget;
                 }
                 int l;
                 if (playerY + n < 26) l = playerY + n;
@@ -387,7 +387,7 @@ namespace dalsalia
                     {
                         fX[k] = playerX + n;
                         fY[k] = i;
-                        temp++;
+                        ringHits++;
                         k++;
                     }
                 }
@@ -399,7 +399,7 @@ namespace dalsalia
                     {
                         fX[k] = playerX + n;
                         fY[k] = i;
-                        temp++;
+                        ringHits++;
                         k++;
                     }
                 }
@@ -411,7 +411,7 @@ namespace dalsalia
                     fX[k] = playerX - n;
                     fY[k] = playerY;
                     k++;
-                    goto out1;
+                    goto pickTarget;
                 }
                 int l;
                 if (playerY + n < 26) l = playerY + n;
@@ -422,7 +422,7 @@ namespace dalsalia
                     {
                         fX[k] = playerX - n;
                         fY[k] = i;
-                        temp++;
+                        ringHits++;
                         k++;
                     }
                 }
@@ -434,7 +434,7 @@ namespace dalsalia
                     {
                         fX[k] = playerX - n;
                         fY[k] = i;
-                        temp++;
+                        ringHits++;
                         k++;
                     }
                 }
@@ -456,10 +456,10 @@ namespace dalsalia
             }
             // The search stops at the first ring that holds any hit. This gives the fewest rings,
             // not the shortest exact path.
-            if (temp != 0) { goto out1; }
+            if (ringHits != 0) { goto pickTarget; }
             n++;
-            goto goto1;
-        out1:
+            goto nextRing;
+        pickTarget:
             for (int i = 0; i < k; i++)
             {
                 int difX = 0;
@@ -558,7 +558,7 @@ namespace dalsalia
             {
                 int go = -100;
                 int k = 1;
-            goto1:
+            nextDistance:
                 if (playerY - k >= 0)
                     if (p[playerY - k, playerX + 1] != -1 && p[playerY - k, playerX] != -1) go = -k;
                 // On the same k the positive side is written after the negative side, so it wins
@@ -568,13 +568,13 @@ namespace dalsalia
                 // A -2 ahead is treated as passable: go = 0 keeps the original direction and
                 // clears the plan.
                 if (p[playerY, playerX + 1] == -2) go = 0;
-                if (go != -100) goto out1;
+                if (go != -100) goto decide;
                 // The scan gives up only once both sides are past the board edge. go then stays at
                 // -100.
-                if (playerY - k < 0 && playerY + k > 26) goto out1;
+                if (playerY - k < 0 && playerY + k > 26) goto decide;
                 k++;
-                goto goto1;
-            out1:
+                goto nextDistance;
+            decide:
                 if (go != -100)
                 {
                     nextMsg = "";
@@ -632,17 +632,17 @@ namespace dalsalia
             {
                 int go = -100;
                 int k = 1;
-            goto1:
+            nextDistance:
                 if (playerY - k >= 0)
                     if (p[playerY - k, playerX - 1] != -1 && p[playerY - k, playerX] != -1) go = -k;
                 if (playerY + k <= 26)
                     if (p[playerY + k, playerX - 1] != -1 && p[playerY + k, playerX] != -1) go = k;
                 if (p[playerY, playerX - 1] == -2) go = 0;
-                if (go != -100) goto out1;
-                if (playerY - k < 0 && playerY + k > 26) goto out1;
+                if (go != -100) goto decide;
+                if (playerY - k < 0 && playerY + k > 26) goto decide;
                 k++;
-                goto goto1;
-            out1:
+                goto nextDistance;
+            decide:
                 if (go != -100)
                 {
                     nextMsg = "";
@@ -693,17 +693,17 @@ namespace dalsalia
             {
                 int go = -100;
                 int k = 1;
-            goto1:
+            nextDistance:
                 if (playerX - k >= 0)
                     if (p[playerY + 1, playerX - k] != -1 && p[playerY, playerX - k] != -1) go = -k;
                 if (playerX + k <= 26)
                     if (p[playerY + 1, playerX + k] != -1 && p[playerY, playerX + k] != -1) go = k;
                 if (p[playerY + 1, playerX] == -2) go = 0;
-                if (go != -100) goto out1;
-                if (playerX - k < 0 && playerX + k > 26) goto out1;
+                if (go != -100) goto decide;
+                if (playerX - k < 0 && playerX + k > 26) goto decide;
                 k++;
-                goto goto1;
-            out1:
+                goto nextDistance;
+            decide:
                 if (go != -100)
                 {
                     nextMsg = "";
@@ -754,17 +754,17 @@ namespace dalsalia
             {
                 int go = -100;
                 int k = 1;
-            goto1:
+            nextDistance:
                 if (playerX - k >= 0)
                     if (p[playerY - 1, playerX - k] != -1 && p[playerY, playerX - k] != -1) go = -k;
                 if (playerX + k <= 26)
                     if (p[playerY - 1, playerX + k] != -1 && p[playerY, playerX + k] != -1) go = k;
                 if (p[playerY - 1, playerX] == -2) go = 0;
-                if (go != -100) goto out1;
-                if (playerX - k < 0 && playerX + k > 26) goto out1;
+                if (go != -100) goto decide;
+                if (playerX - k < 0 && playerX + k > 26) goto decide;
                 k++;
-                goto goto1;
-            out1:
+                goto nextDistance;
+            decide:
                 if (go != -100)
                 {
                     nextMsg = "";

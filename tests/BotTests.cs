@@ -76,7 +76,7 @@ namespace dalsalia.Tests
             Assert.Equal("right\n0 null", Run(folder));
         }
 
-        // Hits in a ring's left column count at out1 like every other hit.
+        // Hits in a ring's left column count at pickTarget like every other hit.
         [Theory]
         [InlineData(new[] { 15, 15, 5, 11, 12, 5 })]
         [InlineData(new[] { 11, 11, 5, 15, 15, 5, 11, 14, 5 })]
