@@ -160,7 +160,7 @@ namespace dalsalia
         /// &gt;= 1, so time must be below count - 1 or the read at list[time] falls outside what
         /// was filled. With count = 0 the read throws.
         /// </summary>
-        static int mines2(int count, int[] fX, int[] fY, int time)
+        static int nearest(int count, int[] fX, int[] fY, int time)
         {
             int best = 0;
             int k = 0;
