@@ -484,8 +484,6 @@ namespace dalsalia
                     difX = playerX - fX[i];
                     difY = playerY - fY[i];
                 }
-                // best here is the static field, so a choice made in an earlier call carries over
-                // when k is 0.
                 if (i == 0) best = i;
                 else
                 {
